@@ -7,6 +7,7 @@ sql() { runuser -u postgres -- psql -qtAc "$1"; }
 sql "ALTER ROLE postgres PASSWORD 'postgres'; CREATE TABLE IF NOT EXISTS configs (nome text, valor text); DELETE FROM configs" || exit 1
 dotnet build src -nologo -v q || exit 1
 b=src/bin/Debug/net10.0
+cp src/conexao_db.ini $b
 p=0 f=0
 check() { [ "$2" = "$3" ] && p=$((p+1)) || { f=$((f+1)); echo "FAIL $1: $2"; }; }
 run() { dotnet $b/AtualizaMelvodexNet.dll; }
@@ -19,6 +20,5 @@ sql "DELETE FROM configs"
 rm $b/conexao_db.ini $b/Log-Erros.txt 2>/dev/null
 run
 check log "$(sql 'SELECT count(*) FROM configs') $(head -1 $b/Log-Erros.txt) $(grep -c conexao_db.ini $b/Log-Erros.txt)" "0 ------------------------------ 1"
-cp src/conexao_db.ini $b
 echo "$p passed, $f failed"
 [ $f = 0 ]
