@@ -2,7 +2,7 @@
 # Prepares PostgreSQL, builds, runs the program and checks what it left.
 cd "$(dirname "$0")"
 command -v pg_ctlcluster >/dev/null || { apt-get update && apt-get install -y postgresql; } || exit 1
-pg_ctlcluster 15 main start 2>/dev/null
+pg_ctlcluster 15 main start
 sql() { runuser -u postgres -- psql -qtAc "$1"; }
 sql "ALTER ROLE postgres PASSWORD 'postgres'; CREATE TABLE IF NOT EXISTS configs (nome text, valor text); DELETE FROM configs" || exit 1
 dotnet build src -nologo -v q || exit 1

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace Secullum.Comum
 {
@@ -24,8 +25,8 @@ namespace Secullum.Comum
         public ArquivoConexao CarregaArquivo(string caminho)
         {
             var arquivo = new ArquivoConexao();
-            foreach (var linha in File.ReadAllLines(caminho))
-                arquivo[linha.Split('=')[0]] = linha.Split('=', 2)[1];
+            foreach (var partes in File.ReadAllLines(caminho).Select(linha => linha.Split('=', 2)))
+                arquivo[partes[0]] = partes[1];
             return arquivo;
         }
 
