@@ -1,7 +1,7 @@
 #!/bin/bash
 # Prepares PostgreSQL, builds, runs the program and checks what it left.
-cd "$(dirname "$0")"
 command -v pg_ctlcluster >/dev/null || { apt-get update && apt-get install -y postgresql; } || exit 1
+pg_ctlcluster 15 main status >/dev/null || rm -f /run/postgresql/.s*lock
 pg_ctlcluster 15 main start
 sql() { runuser -u postgres -- psql -qtAc "$1"; }
 sql "ALTER ROLE postgres PASSWORD 'postgres'; CREATE TABLE IF NOT EXISTS configs (nome text, valor text); DELETE FROM configs" || exit 1
@@ -17,7 +17,7 @@ sql "UPDATE configs SET valor = 'False'"
 run
 check rerun "$(sql 'SELECT * FROM configs')" "EQUIP_MELVODEX|False"
 sql "DELETE FROM configs"
-rm $b/conexao_db.ini $b/Log-Erros.txt 2>/dev/null
+rm -f $b/conexao_db.ini $b/Log-Erros.txt
 run
 check log "$(sql 'SELECT count(*) FROM configs') $(head -1 $b/Log-Erros.txt) $(grep -c conexao_db.ini $b/Log-Erros.txt)" "0 ------------------------------ 1"
 echo "$p passed, $f failed"
