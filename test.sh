@@ -1,7 +1,7 @@
 #!/bin/bash
 # Prepares PostgreSQL, builds, runs the program and checks what it left.
 command -v pg_ctlcluster >/dev/null || { apt-get update && apt-get install -y postgresql; } || exit 1
-pg_ctlcluster 15 main status >/dev/null || rm -f /run/postgresql/.s*lock
+pg_isready -q || rm -f /run/postgresql/.s*lock
 pg_ctlcluster 15 main start
 sql() { runuser -u postgres -- psql -qtAc "$1"; }
 sql "ALTER ROLE postgres PASSWORD 'postgres'; CREATE TABLE IF NOT EXISTS configs (nome text, valor text); DELETE FROM configs" || exit 1
